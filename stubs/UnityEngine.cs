@@ -153,10 +153,6 @@ namespace UnityEngine
             get { return up; }
             set
             {
-                if (up != null)
-                {
-                    up.children.Remove(this);
-                }
                 up = value;
                 if (up != null)
                 {
