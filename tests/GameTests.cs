@@ -143,6 +143,14 @@ public class JobTests
         Program.Read("click 0");
         Assert.Equal(9, r.cards.Count);
         Assert.Equal(new List<int> { 2, 5, 2, 7, 2, 7, 31, 10 }, r.players[0]);
+        // a second click while the played card still flies away does nothing
+        Scenes.Card(r, 0, 0, 0);
+        GameObject played = r.cards[0];
+        Engine.Click(played);
+        Engine.Frame();
+        Engine.Click(played);
+        Engine.Frame();
+        Assert.Equal(new List<int> { 2, 3, 2, 7, 2, 7, 32, 10 }, r.players[0]);
     }
 
     [Fact]
