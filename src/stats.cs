@@ -46,7 +46,8 @@ public class stats : MonoBehaviour
     void OnMouseDown()
     {
         // source 0, 1 and 2 map to stock index 1, 3 and 5 through source * 2 + 1. Clicks are
-        // ignored after the game has ended, while paused, or when the stock cannot cover the cost.
+        // ignored once the card is played, after the game has ended, while paused, or when the
+        // stock cannot cover the cost.
         if ((!fold) && (!round.end) && (Time.timeScale != 0) && (Input.GetMouseButtonDown(0))&& (round.players[Convert.ToInt32(round.play)][source * 2 + 1] >= (Int32)data.cards[source][type][2]))
         {
             fold = true;
