@@ -146,25 +146,25 @@ namespace UnityEngine
     {
         public Vector3 localPosition;
         internal List<Transform> children = new List<Transform>();
-        Transform up;
+        Transform parentTransform;
 
         public Transform parent
         {
-            get { return up; }
+            get { return parentTransform; }
             set
             {
-                up = value;
-                if (up != null)
+                parentTransform = value;
+                if (parentTransform != null)
                 {
-                    up.children.Add(this);
+                    parentTransform.children.Add(this);
                 }
             }
         }
 
         public Vector3 position
         {
-            get { return up == null ? localPosition : up.position + localPosition; }
-            set { localPosition = up == null ? value : value - up.position; }
+            get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
+            set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
         }
     }
 
