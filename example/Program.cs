@@ -39,7 +39,7 @@ public static class Program
         m.text = new GameObject("Resolution").AddComponent<Text>();
         m.slider = new GameObject("Slider").AddComponent<Slider>();
         m.cz = new GameObject("Language").AddComponent<Toggle>();
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < m.language[0].Count; i++)
         {
             Text t = new GameObject("Text" + i).AddComponent<Text>();
             t.text = m.language[0][i];
@@ -60,9 +60,9 @@ public static class Program
         r.win.SetActive(false);
         r.castle = new List<GameObject> { new GameObject("castle1"), new GameObject("castle2") };
         r.wall = new List<GameObject> { new GameObject("wall1"), new GameObject("wall2") };
-        r.player1res = new TextMesh[8];
-        r.player2res = new TextMesh[8];
-        for (int i = 0; i < 8; i++)
+        r.player1res = new TextMesh[r.players[0].Count];
+        r.player2res = new TextMesh[r.players[1].Count];
+        for (int i = 0; i < r.players[0].Count; i++)
         {
             r.player1res[i] = new GameObject("player1res" + i).AddComponent<TextMesh>();
             r.player2res[i] = new GameObject("player2res" + i).AddComponent<TextMesh>();

@@ -68,12 +68,12 @@ public class JobTests
     {
         menu m = Scenes.Menu();
         Program.Read("language on");
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < m.language[1].Count; i++)
         {
             Assert.Equal(m.language[1][i], m.objects[i].text);
         }
         Program.Read("language off");
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < m.language[0].Count; i++)
         {
             Assert.Equal(m.language[0][i], m.objects[i].text);
         }
